@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Threading;
 using Xunit;
 
 namespace Oblevel.Wpf.PeriodControl.Tests
@@ -67,6 +71,39 @@ namespace Oblevel.Wpf.PeriodControl.Tests
             thread.Join();
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        private static List<string> TextsIn(DependencyObject element)
+        {
+            var texts = new List<string>();
+            if (element is TextBlock textBlock)
+                texts.Add(textBlock.Text);
+            for (int i = 0; i < VisualTreeHelper.GetChildrenCount(element); i++)
+                texts.AddRange(TextsIn(VisualTreeHelper.GetChild(element, i)));
+            return texts;
+        }
+
+        [Fact]
+        public void ShowsEachPeriodsNameAndDates()
+        {
+            RunOnSta(() =>
+            {
+                var control = new PeriodItemControl { ItemsSource = periods };
+                var window = new Window { Content = control };
+                window.Show();
+                try
+                {
+                    // Lets the bindings and the layout settle.
+                    window.Dispatcher.Invoke(() => { }, DispatcherPriority.Background);
+                    var item = control.ItemContainerGenerator.ContainerFromIndex(0);
+
+                    Assert.Equal(new[] { "Q1", "01.01. - 31.03." }, TextsIn(item));
+                }
+                finally
+                {
+                    window.Close();
+                }
+            });
         }
 
         [Fact]
